@@ -45,14 +45,18 @@ namespace SoldaNia
             {
                 if (file_list_box.SelectedItems.Count > 0)
                 {
-                    // size is captured once. Each pass removes the first still-selected item, so
-                    // the loop ends with nothing selected. A file that no longer exists makes
-                    // Length throw; the catch then reports it and that item stays listed.
-                    for (int i = 0, size = file_list_box.SelectedItems.Count; i < size; i++)
+                    // The selected indices are copied and removed from the last, so no removal
+                    // moves an item still to come, even where the toolkit does not shift the
+                    // selection (Mono's ListBox). Length is read before the removal: a file that
+                    // no longer exists makes it throw; the catch then reports it and that item
+                    // stays listed.
+                    int[] selected = new int[file_list_box.SelectedIndices.Count];
+                    file_list_box.SelectedIndices.CopyTo(selected, 0);
+                    for (int i = selected.Length - 1; i >= 0; i--)
                     {
-                        FileInfo fileAttach = new FileInfo(file_list_box.SelectedItem.ToString());
-                        file_list_box.Items.Remove(file_list_box.SelectedItem);
+                        FileInfo fileAttach = new FileInfo(file_list_box.Items[selected[i]].ToString());
                         totalFilesize -=  fileAttach.Length;
+                        file_list_box.Items.RemoveAt(selected[i]);
                     }
                 }
                 else
@@ -142,7 +146,7 @@ namespace SoldaNia
                 }
                 else
                 {
-                    MessageBox.Show("첨부 파일은 5개까지만 가능합니다.");
+                    MessageBox.Show("첨부 파일은 50개까지만 가능합니다.");
                     return;
                 }
             }

@@ -8,6 +8,11 @@ using MySql.Data.MySqlClient;
 
 namespace SoldaNia.lib
 {
+    /// <summary>
+    /// Called by FtpClient after each block it sends, for the progress display.
+    /// </summary>
+    public delegate void FileTransferCallBack();
+
     class Authkey
     {
         public static string EncryptString(string Message, string Passphrase)
@@ -123,6 +128,11 @@ namespace SoldaNia.lib
         public static string zalvirenid = string.Empty;
         public static string addinsession = string.Empty;
         public static string authip = string.Empty;
+
+        /// <summary>
+        /// Values of server_type: how an uploaded file is registered.
+        /// </summary>
+        public enum ServerType { WCF, HTTP }
     }
 
     public class JsonResponse //결과값 받기 위한 클래스
@@ -243,7 +253,7 @@ namespace SoldaNia.lib
                 httpWebRequest.Method = "POST";
                 httpWebRequest.SendChunked = true;
 
-                string fdatainfo = "Content-Disposition: form-data; name=\"fdata\r\n\r\n" + formData + "\r\n";
+                string fdatainfo = "Content-Disposition: form-data; name=\"fdata\"\r\n\r\n" + formData + "\r\n";
                 byte[] fdataB = System.Text.Encoding.ASCII.GetBytes(fdatainfo);
 
                 string bindata = "Content-Disposition: form-data; name=\"uploadfile\"; filename=\"" + sourceFileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n";
@@ -314,7 +324,7 @@ namespace SoldaNia.lib
                 httpWebRequest.Method = "POST";
                 httpWebRequest.SendChunked = true;
 
-                string fdatainfo = "Content-Disposition: form-data; name=\"fdata\r\n\r\n" + formData + "\r\n";
+                string fdatainfo = "Content-Disposition: form-data; name=\"fdata\"\r\n\r\n" + formData + "\r\n";
                 byte[] fdataB = System.Text.Encoding.ASCII.GetBytes(fdatainfo);
 
                 using (Stream requestStream = httpWebRequest.GetRequestStream())
