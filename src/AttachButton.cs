@@ -20,6 +20,7 @@ namespace SoldaNia
             DataController.svcno = settings.SvcNo;
             DataController.server_type = settings.ServerType;
             DataController.ftpserver = settings.FtpServer;
+            DataController.ftpserver_pw = settings.FtpPassword;
             DataController.ipt = mail;
             using (FileAttach dialog = new FileAttach())
             {

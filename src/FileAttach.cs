@@ -254,11 +254,11 @@ namespace SoldaNia
                     // Integer division truncates. A 5242880-byte file gives "5 MB", a 1.9 MB file
                     // shows "1 MB", and anything under 1 MB falls back to whole KB, for example
                     // 512000 bytes gives "500 KB".
-                    int file_cal = (int)fi.Length / 1024 / 1024;
+                    int file_cal = (int)(fi.Length / 1024 / 1024);
                     string file_transform = string.Empty;
                     if (file_cal == 0)
                     {
-                        file_cal = (int)fi.Length / 1024;
+                        file_cal = (int)(fi.Length / 1024);
                         file_transform = file_cal.ToString() + " KB";
                     }
                     else
@@ -276,7 +276,7 @@ namespace SoldaNia
                     {
                         // The file goes up before it is registered. If registration fails, the
                         // uploaded copy is deleted by filekey.
-                        ftp.UploadFileWeb(filekey, file_list_box.Items[i].ToString(), fi.Name, (int)fi.Length, new FileTransferCallBack(FtpTransferCallback));
+                        ftp.UploadFileWeb(filekey, file_list_box.Items[i].ToString(), fi.Name, fi.Length, new FileTransferCallBack(FtpTransferCallback));
                     }
                     catch (Exception err_ftpup)
                     {
@@ -311,6 +311,7 @@ namespace SoldaNia
                         // here and ends in the outer catch.
                         check_result = Client.insert_file_data(DataController.svcno, DataController.domain, DataController.user, unique_code.ToString().Replace("-", "").Substring(0, 16),
                        homedir + "/" + unique_code.ToString().Replace("-", "").Substring(0, 16), "ks_c_5601-1987", filename, mime_parser[0], mime_parser[1], fi.Length, file_time_check, "mail");
+                        Client.Close();
                     }
                     else
                     {
@@ -404,6 +405,8 @@ namespace SoldaNia
                     Error_Mail.mail_send(string.Format("오류 정보: {0}, {1}, {2}, {3}", "파일 업로드 오류 " + ex.Message, ex.StackTrace, os.Version, DataController.cur_email));
                     MessageBox.Show("오류 정보가 시스템 관리자에게 전달 되었습니다.\n자세한 사항은 예시 고객센터(0000-0000)로 문의하여 주시기 바랍니다.");
                 }
+
+                FormCloseDelegate();
             }
 
         }

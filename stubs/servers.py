@@ -2,11 +2,13 @@
 """Stand-ins for the servers that the add-in talks to and that can't be had here, on localhost:
 - the file server (HTTPS, with a self-signed certificate for localhost that Mono is made to trust):
   upload and delete of files by key, registration of uploads (mailapi/post/hugefile), the answer
-  to the add-in's protocol probe, and the download links that the add-in writes into the mail;
-- the WCF service (plain HTTP, SOAP 1.1 as BasicHttpBinding sends it): homedir, insert_file_data;
+  to the add-in's protocol probe, and the download links that the add-in writes into the mail,
+  which give each file back under the name it was uploaded with;
+- the WCF service (HTTPS with the same certificate, SOAP 1.1 as BasicHttpBinding sends it): homedir,
+  insert_file_data;
 - an SMTP server that saves each message it accepts.
 The known accounts (service number, domain, home folder) are in accounts.txt beside this file.
-Uploads, registrations (registrations.jsonl) and mails are kept in the data folder.
+Uploads (their names in names/), registrations (registrations.jsonl) and mails are kept in the data folder.
 Usage: servers.py DATA_DIR FILE_PORT WCF_PORT SMTP_PORT
 """
 import email
@@ -28,6 +30,7 @@ from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 HERE = os.path.dirname(os.path.abspath(__file__))
 DATA = os.path.abspath(sys.argv[1])
 UPLOADS = os.path.join(DATA, 'uploads')
+NAMES = os.path.join(DATA, 'names')
 MAILS = os.path.join(DATA, 'mail')
 LOCK = threading.Lock()
 
@@ -90,11 +93,13 @@ class Handler(BaseHTTPRequestHandler):
                     return data
         return self.rfile.read(int(self.headers.get('Content-Length', 0)))
 
-    def answer(self, data, status=200, ctype='text/plain; charset=utf-8'):
+    def answer(self, data, status=200, ctype='text/plain; charset=utf-8', name=None):
         if isinstance(data, str):
             data = data.encode('utf-8')
         self.send_response(status)
         self.send_header('Content-Type', ctype)
+        if name is not None:
+            self.send_header('Content-Disposition', "attachment; filename*=UTF-8''" + urllib.parse.quote(name, safe=''))
         self.send_header('Content-Length', str(len(data)))
         self.end_headers()
         if self.command != 'HEAD':
@@ -112,14 +117,19 @@ class FileServer(Handler):
         q = urllib.parse.parse_qs(url.query)
         for r in registrations():
             if [r['sid']] == q.get('sid') and [r['account']] == q.get('id'):
-                with open(os.path.join(UPLOADS, r['upload']), 'rb') as f:
-                    return self.answer(f.read(), ctype='application/octet-stream')
+                with open(os.path.join(UPLOADS, r['upload']), 'rb') as f, open(os.path.join(NAMES, r['upload']), encoding='utf-8') as n:
+                    return self.answer(f.read(), ctype='application/octet-stream', name=n.read())
         self.answer('no such file', 404)
 
     def multipart(self):
         msg = email.message_from_bytes(b'Content-Type: ' + self.headers['Content-Type'].encode() + b'\r\n\r\n' + self.body(),
                                        policy=email.policy.HTTP)
-        return {p.get_param('name', header='content-disposition'): p.get_payload(decode=True) for p in msg.iter_parts()}
+        parts = {}
+        for p in msg.iter_parts():
+            parts[p.get_param('name', header='content-disposition')] = p.get_payload(decode=True)
+            if p.get_filename() is not None:
+                parts['filename'] = p.get_filename()
+        return parts
 
     def do_POST(self):
         path = urllib.parse.urlsplit(self.path).path
@@ -130,12 +140,15 @@ class FileServer(Handler):
                 return self.answer('0')
             with open(target, 'wb') as f:
                 f.write(parts['uploadfile'])
+            with open(os.path.join(NAMES, os.path.basename(target)), 'w', encoding='utf-8') as f:
+                f.write(parts.get('filename', ''))
             self.answer('1')
         elif path == '/file/file_security_delete.php':
             target = upload_path(self.multipart().get('fdata', b'').decode().strip())
             if target is None or not os.path.exists(target):
                 return self.answer('0')
             os.remove(target)
+            os.remove(os.path.join(NAMES, os.path.basename(target)))
             self.answer('1')
         elif path == '/new_zalviren_web/index.php/mailapi/post/hugefile':
             form = {k: v[0] for k, v in urllib.parse.parse_qs(self.body().decode('utf-8')).items()}
@@ -207,16 +220,16 @@ def certificate():
 
 
 def main():
-    for folder in (UPLOADS, MAILS):
+    for folder in (UPLOADS, NAMES, MAILS):
         os.makedirs(folder, exist_ok=True)
     file_port, wcf_port, smtp_port = map(int, sys.argv[2:5])
-    files = ThreadingHTTPServer(('localhost', file_port), FileServer)
+    files, wcf = ThreadingHTTPServer(('localhost', file_port), FileServer), ThreadingHTTPServer(('localhost', wcf_port), WcfService)
     context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
     context.load_cert_chain(*certificate())
-    files.socket = context.wrap_socket(files.socket, server_side=True)
+    for server in (files, wcf):
+        server.socket = context.wrap_socket(server.socket, server_side=True)
     socketserver.ThreadingTCPServer.allow_reuse_address = True
-    servers = [files, ThreadingHTTPServer(('localhost', wcf_port), WcfService),
-               socketserver.ThreadingTCPServer(('localhost', smtp_port), Smtp)]
+    servers = [files, wcf, socketserver.ThreadingTCPServer(('localhost', smtp_port), Smtp)]
     for server in servers[1:]:
         threading.Thread(target=server.serve_forever, daemon=True).start()
     print('stand-ins ready', flush=True)

@@ -128,7 +128,7 @@ namespace Tests
             Directory.CreateDirectory(Folder);
             Settings.Default.Reload();
             Settings.Default["FtpServer"] = "localhost:18443";
-            Settings.Default["ZalvirenWcfURL"] = "http://localhost:18080/AddinWcf.svc";
+            Settings.Default["ZalvirenWcfURL"] = "https://localhost:18080/AddinWcf.svc";
             Settings.Default["SvcNo"] = "1001";
             Settings.Default["Email"] = "kim@mail.example";
             Settings.Default["SmtpPort"] = 10025;

@@ -60,7 +60,7 @@ namespace Tests
             // The file goes up, the WCF service can't be reached: the outer catch removes the upload.
             int logged = Log.Length;
             Settings.Default["FtpServer"] = "localhost:18443";
-            Settings.Default["ZalvirenWcfURL"] = "http://localhost:1/AddinWcf.svc";
+            Settings.Default["ZalvirenWcfURL"] = "https://localhost:1/AddinWcf.svc";
             Settings.Default["ServerType"] = 0;
             string[] uploads = Uploads;
             using (Dialog dialog = new Dialog())

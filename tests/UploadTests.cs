@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -44,6 +45,7 @@ namespace Tests
                     using (WebClient client = new WebClient())
                     {
                         Assert.Equal(expected, client.DownloadData(link));
+                        Assert.Equal("attachment; filename*=UTF-8''" + Uri.EscapeDataString(Path.GetFileName(files[i])), client.ResponseHeaders["Content-Disposition"]);
                     }
                     string sid = Regex.Match(link, "sid=([0-9a-f]{16})").Groups[1].Value;
                     JObject registration = registered.Select(JObject.Parse).Single(r => (string)r["sid"] == sid);

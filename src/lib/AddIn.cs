@@ -118,7 +118,7 @@ namespace SoldaNia.lib
         public static string protocol = string.Empty;
 
         public static string ftpserver = "file.securefiles.example";
-        public static string ftpserver_pw = "PASSWORD_PLACEHOLDER";
+        public static string ftpserver_pw = string.Empty;
 
         public static string svcno = string.Empty;
         public static string cur_email = string.Empty;
@@ -145,10 +145,10 @@ namespace SoldaNia.lib
     {
         public static MySqlConnection getconn()
         {
-            string host = "203.0.113.15";
+            string host = SoldaNia.Properties.Settings.Default.DbHost;
             string database = "vsftp";
-            string userName = "vsftp";
-            string password = "PASSWORD_PLACEHOLDER";
+            string userName = SoldaNia.Properties.Settings.Default.DbUser;
+            string password = SoldaNia.Properties.Settings.Default.DbPassword;
             return new MySqlConnection(string.Format("server={0}; userid={1}; password={2}; database={3}; allow user variables=true", host, userName, password, database));
         }
     }
@@ -187,11 +187,12 @@ namespace SoldaNia.lib
                 ftpRequest.Method = WebRequestMethods.Ftp.UploadFile;
                 ftpStream = ftpRequest.GetRequestStream();
 
-                FileStream localFileStream = new FileStream(localFileName, FileMode.Open);
+                FileStream localFileStream = null;
                 byte[] byteBuffer = new byte[bufferSize];
-                int bytesSent = localFileStream.Read(byteBuffer, 0, bufferSize);
                 try
                 {
+                    localFileStream = new FileStream(localFileName, FileMode.Open);
+                    int bytesSent = localFileStream.Read(byteBuffer, 0, bufferSize);
                     while (bytesSent != 0)
                     {
                         ftpStream.Write(byteBuffer, 0, bytesSent);
@@ -207,7 +208,7 @@ namespace SoldaNia.lib
                 }
                 finally
                 {
-                    localFileStream.Close();
+                    if (localFileStream != null) localFileStream.Close();
                     ftpStream.Close();
                     ftpRequest.Abort();
                     ftpRequest = null;
@@ -231,11 +232,12 @@ namespace SoldaNia.lib
             //if the mime information exist, fill the mime variable with it
             if ((regKey != null) && (regKey.GetValue("Content Type")) != null)
                 mimeType = regKey.GetValue("Content Type").ToString();
+            if (regKey != null) regKey.Close();
 
             return mimeType;
         }
 
-        public void UploadFileWeb(string formData, string sourceFilePath, string sourceFileName, int fileSize, FileTransferCallBack FtpTransferCallback)
+        public void UploadFileWeb(string formData, string sourceFilePath, string sourceFileName, long fileSize, FileTransferCallBack FtpTransferCallback)
         {
             try
             {
@@ -258,7 +260,7 @@ namespace SoldaNia.lib
 
                 string bindata = "Content-Disposition: form-data; name=\"uploadfile\"; filename=\"" + sourceFileName + "\"\r\nContent-Type: application/octet-stream\r\n\r\n";
 
-                byte[] bindataB = System.Text.Encoding.ASCII.GetBytes(bindata);
+                byte[] bindataB = System.Text.Encoding.UTF8.GetBytes(bindata);
 
                 using (Stream requestStream = httpWebRequest.GetRequestStream())
                 {
@@ -372,6 +374,7 @@ namespace SoldaNia.lib
             }
 
             object objValue = registryKey.GetValue("Content Type");
+            registryKey.Close();
 
             if (objValue == null)
             {
@@ -410,7 +413,7 @@ namespace SoldaNia.lib
             binding.ReaderQuotas.MaxArrayLength = 16384;
             binding.ReaderQuotas.MaxBytesPerRead = 4096;
             binding.ReaderQuotas.MaxNameTableCharCount = 16384;
-            binding.Security.Mode = System.ServiceModel.BasicHttpSecurityMode.None;
+            binding.Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
             binding.Security.Transport.ClientCredentialType = System.ServiceModel.HttpClientCredentialType.None;
             binding.Security.Transport.ProxyCredentialType = System.ServiceModel.HttpProxyCredentialType.None;
             binding.Security.Transport.Realm = string.Empty;
