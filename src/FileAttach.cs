@@ -212,10 +212,10 @@ namespace SoldaNia
             {
                 // The HTTP branch builds its URL from DataController.protocol, so it has to be
                 // known before the loop.
-                Utilty.getProtocol();
+                Utility.getProtocol();
             }
 
-            string body = Utilty.HtmlBody();
+            string body = Utility.HtmlBody();
 
             sb.Append("<br><br>");
 
@@ -229,7 +229,7 @@ namespace SoldaNia
             // cur_time is UTC to the minute (yyyyMMddHHmm, 12 digits). It is taken once, so every
             // file in the batch shares it and its hash. The HTTP post sends the same pair as key
             // and hash.
-            var hash_code = Utilty.Sha256Hash(cur_time);
+            var hash_code = Utility.Sha256Hash(cur_time);
 
             var filekey = string.Empty;
 
@@ -284,7 +284,7 @@ namespace SoldaNia
                         // registered earlier in the batch are left in place.
                         ftp.DeleteFile(filekey);
                         OperatingSystem os = Environment.OSVersion;
-                        Utilty.WriteLog(string.Format("오류 정보: {0}, {1}, {2}, {3}, {4}", "FTP 업로드 오류 " + err_ftpup.Message, err_ftpup.StackTrace, os.Version, DataController.cur_email, DataController.svcno));
+                        Utility.WriteLog(string.Format("오류 정보: {0}, {1}, {2}, {3}, {4}", "FTP 업로드 오류 " + err_ftpup.Message, err_ftpup.StackTrace, os.Version, DataController.cur_email, DataController.svcno));
 
                         if (MessageBox.Show("FTP 서버에 파일을 업로드 할 수 없습니다.\n확인을 클릭하시면 오류 정보를 시스템 관리자에게 보낼 수 있습니다.\n정보 전송 시 오류 정보외에 다른 어떠한 정보도 보내지지 않습니다.\n오류 정보를 전달 하시겠습니까?", "오류보고", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.Yes)
                         {
@@ -299,7 +299,7 @@ namespace SoldaNia
                     /**
                      * WCF, HTTP 분기
                      */
-                    sb_detail.Append(Utilty.FileBody(filename, unique_code.ToString().Replace("-", "").Substring(0, 16), DataController.user, DataController.domain, file_transform));
+                    sb_detail.Append(Utility.FileBody(filename, unique_code.ToString().Replace("-", "").Substring(0, 16), DataController.user, DataController.domain, file_transform));
                     string homedir = string.Empty;
                     string check_result = string.Empty;
 
@@ -399,7 +399,7 @@ namespace SoldaNia
                 // or an empty string if the loop never started.
                 ftp.DeleteFile(filekey);
                 OperatingSystem os = Environment.OSVersion;
-                Utilty.WriteLog(string.Format("오류 정보: {0}, {1}, {2}, {3}, {4}", "FTP 업로드 오류 " + ex.Message, ex.StackTrace, os.Version, DataController.cur_email, DataController.svcno));
+                Utility.WriteLog(string.Format("오류 정보: {0}, {1}, {2}, {3}, {4}", "FTP 업로드 오류 " + ex.Message, ex.StackTrace, os.Version, DataController.cur_email, DataController.svcno));
                 if (MessageBox.Show("파일을 업로드 하는 도중 오류가 발생하였습니다.\n확인을 클릭하시면 오류 정보를 시스템 관리자에게 보낼 수 있습니다.\n정보 전송 시 오류 정보외에 다른 어떠한 정보도 보내지지 않습니다.\n오류 정보를 전달 하시겠습니까?", "오류보고", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.Yes)
                 {
                     Error_Mail.mail_send(string.Format("오류 정보: {0}, {1}, {2}, {3}", "파일 업로드 오류 " + ex.Message, ex.StackTrace, os.Version, DataController.cur_email));

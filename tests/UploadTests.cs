@@ -31,7 +31,7 @@ namespace Tests
                 Assert.True(dialog.Mail.Changed.WaitOne(30000), "the mail body was not set");
 
                 string body = dialog.Mail.HTMLBody;
-                Assert.StartsWith(Mail.Original + "<br><br>" + Utilty.HtmlBody(), body);
+                Assert.StartsWith(Mail.Original + "<br><br>" + Utility.HtmlBody(), body);
                 Assert.EndsWith("</table>", body);
                 MatchCollection rows = Regex.Matches(body, "<tr><td><a href=\"([^\"]+)\">([^<]+)</a></td><td>([^<]+)</td></tr>");
                 Assert.Equal(new[] { "보고서.txt", "big.bin" }, rows.Cast<Match>().Select(row => row.Groups[2].Value));

@@ -29,7 +29,7 @@ namespace SoldaNia.lib
             }
             catch (Exception ex)
             {
-                Utilty.WriteLog("오류 보고 메일 전송 실패: " + ex.Message + " / " + text);
+                Utility.WriteLog("오류 보고 메일 전송 실패: " + ex.Message + " / " + text);
             }
         }
     }

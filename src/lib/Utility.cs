@@ -7,7 +7,7 @@ using SoldaNia.Properties;
 
 namespace SoldaNia.lib
 {
-    class Utilty   //업로드에 쓰이는 도구 모음
+    class Utility   //업로드에 쓰이는 도구 모음
     {
         /// <summary>
         /// Sets DataController.protocol to "https://" when the file server answers over HTTPS, with
