@@ -434,14 +434,14 @@ namespace SoldaNia
             // These are long products, so 100 × 5 GB does not overflow. For example, 6144 of 10000
             // total bytes gives 61. After clamping, the values stay within the bars' 0–100 range.
             int total_progval = (int)(100 * totalFileTransferSize / totalFilesize);
-            int current_prigval = (int)(100 * currentFiletransferSize / currentFilesize);
+            int current_progval = (int)(100 * currentFiletransferSize / currentFilesize);
 
-            SetCurProgressBar(current_prigval);
+            SetCurProgressBar(current_progval);
             SetTotalProgressBar(total_progval);
 
             string curr_val = SizeToString(totalFileTransferSize);
 
-            SetLabelCurrSize(String.Format("{0} 현재 파일 | {1}% 완료 | 전체 {2} / {3} | {4}% 완료", curfilename, current_prigval, curr_val, human_totalFilesize, total_progval));
+            SetLabelCurrSize(String.Format("{0} 현재 파일 | {1}% 완료 | 전체 {2} / {3} | {4}% 완료", curfilename, current_progval, curr_val, human_totalFilesize, total_progval));
         }
 
         static string SizeToString(Int64 size)
