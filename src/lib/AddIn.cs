@@ -114,7 +114,7 @@ namespace SoldaNia.lib
         public static string svc_key = string.Empty;
         public static string domain = string.Empty;
         public static string user = string.Empty;
-        public static int server_type = 1;
+        public static int server_type = (int)ServerType.HTTP;
         public static string protocol = string.Empty;
 
         public static string ftpserver = "file.securefiles.example";
@@ -241,7 +241,6 @@ namespace SoldaNia.lib
         {
             try
             {
-                int bufferSize = 2048;
                 string boundary = "---------------------------" + DateTime.Now.Ticks.ToString("x");
                 byte[] boundarybytes = System.Text.Encoding.ASCII.GetBytes("\r\n--" + boundary + "\r\n");
                 byte[] trailer = System.Text.Encoding.ASCII.GetBytes("\r\n--" + boundary + "--");
