@@ -30,8 +30,9 @@ done
 
 export MONO_IOMAP=all
 if [ "$1" = test ]; then
+    # In the runner's own AppDomain: Mono can hang unloading a test AppDomain once the tests are done.
     packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')
-    xvfb-run -a -s "-screen 0 1280x1024x24" mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" tests/bin/Debug/net48/tests.dll
+    xvfb-run -a -s "-screen 0 1280x1024x24" mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" tests/bin/Debug/net48/tests.dll -noappdomain
 elif [ -z "${DISPLAY:-}" ]; then
     xvfb-run -a -s "-screen 0 1280x1024x24" mono example/bin/Debug/net48/Example.exe
 else
